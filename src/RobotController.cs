@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RobotController : MonoBehaviour {
+
+	public float currentHealth;
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public class Gameplay_Tests {
+
+	static Gameplay_Script_Handler Play (int level){
+		PlayerPrefs.DeleteAll ();
+		Host.log.Clear ();
+		Gameplay_Scene.Load (level);
+		Gameplay_Scene.Wait (0.1f);
+		return Gameplay_Scene.handler;
+	}
+
+	[Fact]
+	public void Level_start_sets_health_and_shows_the_objective_after_the_loading_screen (){
+		Gameplay_Script_Handler handler = Play (10);
+		Assert.Equal (1000f, handler.MyRobot.GetComponent<RobotController> ().currentHealth);
+		Assert.Equal (300f, handler.MyRobot.GetComponent<HealthManager> ().totalHealth);
+		Assert.True (handler.totalLevels [10].activeSelf);
+		Assert.Equal (1, PlayerPrefs.GetInt ("ChartBoastPart"));
+
+		handler = Play (3);
+		Assert.True (handler.loadingScreenObject.activeSelf);
+		Gameplay_Scene.Wait (2);
+		Assert.False (handler.loadingScreenObject.activeSelf);
+		Assert.True (handler.objective_dailoug.activeSelf);
+		Assert.Equal ("THE WAR IS NOT OVER YET, LET'S CONTINUE THE ONSLAUGHT!", handler.objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text> ().text);
+
+		handler = Play (1);
+		Assert.Equal (400f, handler.MyRobot.GetComponent<RobotController> ().currentHealth);
+		Gameplay_Scene.Wait (11.8f);
+		Assert.False (handler.objective_dailoug.activeSelf);
+		Gameplay_Scene.Wait (0.2f);
+		Assert.True (handler.objective_dailoug.activeSelf);
+	}
+}
