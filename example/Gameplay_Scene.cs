@@ -66,7 +66,7 @@ public static class Gameplay_Scene {
 		Made ("Button Sound", true, null).AddComponent<AudioSource> ();
 		Made ("Level Fail Sound", true, null).AddComponent<AudioSource> ();
 		Made ("Level Complete Sound", true, null).AddComponent<AudioSource> ();
-		Made ("Count Up", true, null);
+		Made ("Count Up", true, null).AddComponent<Count_Up_Timer> ();
 	}
 
 	static GameObject Made (string name, bool active, GameObject parent){

@@ -36,4 +36,24 @@ public class Gameplay_Tests {
 		Gameplay_Scene.Wait (0.2f);
 		Assert.True (handler.objective_dailoug.activeSelf);
 	}
+
+	[Fact]
+	public void Count_up_timer_stops_when_the_level_is_complete_or_failed (){
+		foreach (bool complete in new bool[] { true, false }) {
+			Gameplay_Script_Handler handler = Play (2);
+			Count_Up_Timer timer = GameObject.Find ("Count Up").GetComponent<Count_Up_Timer> ();
+			Gameplay_Scene.Wait (1);
+			Assert.InRange (timer.elapsedTime, 1f, 1.2f);
+			if (complete) {
+				handler.level_complete_dailoug ();
+			} else {
+				handler.level_fail_dailoug ();
+			}
+			handler.pause_game_play ();
+			handler.resume_game_play ();
+			float stoppedAt = timer.elapsedTime;
+			Gameplay_Scene.Wait (1);
+			Assert.Equal (stoppedAt, timer.elapsedTime);
+		}
+	}
 }
