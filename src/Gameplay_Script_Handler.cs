@@ -64,7 +64,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// when returning to the menu after the final level.
 		PlayerPrefs.SetInt ("ChartBoastPart", 1);
 
-		if (selectedLevel_Prefs <=totalLevels.Length) {
+		if (selectedLevel_Prefs <totalLevels.Length) {
 			
 			loadNextLevel (selectedLevel_Prefs);
 		}

@@ -56,4 +56,13 @@ public class Gameplay_Tests {
 			Assert.Equal (stoppedAt, timer.elapsedTime);
 		}
 	}
+
+	[Fact]
+	public void Level_past_the_last_starts_without_a_level_object (){
+		Gameplay_Script_Handler handler = Play (11);
+		Assert.DoesNotContain (handler.totalLevels, level => level != null && level.activeSelf);
+		Assert.True (handler.loadingScreenObject.activeSelf);
+		Gameplay_Scene.Wait (2);
+		Assert.True (handler.objective_dailoug.activeSelf);
+	}
 }
