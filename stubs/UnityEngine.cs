@@ -99,9 +99,9 @@ namespace UnityEngine {
 		internal bool started;
 
 		public void StartCoroutine (IEnumerator routine){
-			Host.Routine started = new Host.Routine { owner = this, body = routine };
-			Host.routines.Add (started);
-			Host.Step (started);
+			Host.Routine running = new Host.Routine { owner = this, body = routine };
+			Host.routines.Add (running);
+			Host.Step (running);
 		}
 	}
 
