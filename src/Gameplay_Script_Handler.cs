@@ -227,18 +227,18 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		// This runs every frame while the count stays at a milestone, so the 100% report repeats.
 		// Being an else-if chain, at most one is sent per frame, and level milestones take
 		// precedence over fail milestones.
-		if (finalLevelCount == 5) {
+		if (finalLevelCount == novice) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"5LevelsCompleted",true);
 
-		}else if (finalLevelCount == 20) {
+		}else if (finalLevelCount == enthusiast) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"20LevelsCompleted",true);
-		}else if (finalLevelCount == 50) {
+		}else if (finalLevelCount == expert) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"50LevelsCompleted",true);
-		}else if (finalFailCount == 5) {
+		}else if (finalFailCount == flunked) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"Failed5Levels",true);
-		}else if (finalFailCount == 20) {
+		}else if (finalFailCount == fatal) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"Failed20Levels",true);
-		}else if (finalFailCount == 50) {
+		}else if (finalFailCount == catastrophe) {
 			KTGameCenter.SharedCenter().SubmitAchievement(100,"Failed50Levels",true);
 		}
 
