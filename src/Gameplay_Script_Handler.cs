@@ -355,12 +355,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		objective_dailoug.SetActive (false);
 		// Play buttons reappear 2 seconds after the objective is dismissed.
-		StartCoroutine (disable_game_play_buttons_on_start (2));
+		StartCoroutine (show_game_play_buttons_after (2));
 	}
 
-	IEnumerator disable_game_play_buttons_on_start(float disable_time){
+	IEnumerator show_game_play_buttons_after(float delay_time){
 
-		yield return new WaitForSeconds (disable_time);
+		yield return new WaitForSeconds (delay_time);
 		show_all_game_play_buttons ();
 	}
 
