@@ -123,7 +123,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			// The children of the current level's object are switched on when the remaining count
 			// reaches the threshold for that level. Each branch expects at least as many children
 			// as it activates.
@@ -133,7 +133,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -141,7 +141,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 		} 
@@ -149,7 +149,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -158,7 +158,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -167,7 +167,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -178,7 +178,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -187,7 +187,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 			FiringControls.SetActive (false);
 			FireRocket.SetActive(false);
 			weaponsStuff.SetActive(false);
-			display_objective_dailoug2 ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
+			display_objective_dailoug_message ("NO MORE WEAPONS NOW, LET'S PUNCH YOUR WAY TO VICTORY");
 			totalLevels [selectedLevel_Prefs].transform.GetChild (0).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (1).gameObject.SetActive (true);
 			totalLevels [selectedLevel_Prefs].transform.GetChild (2).gameObject.SetActive (true);
@@ -288,12 +288,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		objective_text ();
 	}
 
-	void display_objective_dailoug2(string temp){
+	void display_objective_dailoug_message(string message){
 		objective_dailoug.SetActive (true);
 
 		// This is the same text path that objective_text writes to, so it overwrites the level's
 		// objective.
-		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text>().text = temp;
+		objective_dailoug.transform.GetChild (1).GetChild (0).GetComponent<Text>().text = message;
 	}
 	/// <summary>
 	/// For levels outside 1–10 the dialog keeps whatever text it last held.
