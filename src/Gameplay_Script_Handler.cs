@@ -66,7 +66,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 		if (selectedLevel_Prefs <totalLevels.Length) {
 			
-			loadNextLevel (selectedLevel_Prefs);
+			loadLevel (selectedLevel_Prefs);
 		}
 
 
@@ -520,7 +520,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	}
 
 
-	void loadNextLevel(int levelNumber){
+	void loadLevel(int levelNumber){
 		// The array is indexed by the level number itself (level 1 is totalLevels[1]), so slot 0
 		// is never activated here. TotalEnemies, by contrast, is indexed by level minus one.
 		totalLevels [levelNumber].SetActive (true);
